@@ -63,42 +63,43 @@ internal partial class Module1
     [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer", CallingConvention = CallingConvention.Winapi)]
     public unsafe static extern void* EncodePointer(void* _Ptr);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxObject* AcRxObjectDestructor(AcRxObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxObject* rxIsKindOf(AcRxClass* first, AcRxClass* second, AcRxObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxClass* AcRxObjectDesc();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxObject* isA(AcRxClass* first, AcRxClass* second);
 
+    [DllImport("acdb", CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* @new(uint size);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxClass* classDescriptor();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxDictionary* acrxSysRegistry();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void acrxBuildClassHierarchy();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxClass* desc(AcRxClass* rxClass);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void deleteAcRxClass(AcRxClass* rxClass);
 
@@ -108,245 +109,246 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal unsafe static extern void delete(void* p, uint size);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static extern bool equal(AcRxClass* first, AcRxClass* second);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int _wcsicmp(char* first, char* second);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void AcDbDxfFilerDestructor(AcDbDxfFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbDxfFiler* AcDbDxfFilerConstructor(AcDbDxfFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus objectStatus(AcDbObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbObjectId* ownerId(AcDbObject* obj, AcDbObjectId* result);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbDimAssoc* AcDbDimAssocConstructor(AcDbDimAssoc* dimAssoc);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void acHeapFree(void* heap, void* lpMem);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* acHeapAlloc(void* heap, uint cbMem);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void AcDbFullSubentPathDestructor(AcDbFullSubentPath* path);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbFullSubentPath* AcDbFullSubentPathConstructor(AcDbFullSubentPath* path, ae* objectIds, AcDbSubentId subentId);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbPointRef.OsnapType osnapType(AcDbOsnapPointRef* pointRef);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus getSubentPath0(AcDbOsnapPointRef* pointRef, AcDbFullSubentPath* path);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus getSubentPath1(AcDbOsnapPointRef* pointRef, AcDbFullSubentPath* path);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int* _errno();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _invalid_parameter_noinfo();
 
+    [DllImport("acdb", CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal unsafe static extern void delete(void* p);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbPointRef* getAt(AcDbDimAssoc* dimAssoc, int nIndex);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* __RTDynamicCast(void* inptr, int VfDelta, void* SrcType, void* TargetType, int isReference);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus setDimensionEntity(AcDbDimAssoc* dimAssoc, int nIndex);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus setDimensionEntity(AcDbDimAssoc* dimAssoc, [MarshalAs(UnmanagedType.U1)] bool bPrimary, [MarshalAs(UnmanagedType.U1)] bool bParameter);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus setParameterDefinition(AcDbDimAssoc* dimAssoc, AcDbObjectId idText, AcDbObjectId* dimensionParam, [MarshalAs(UnmanagedType.U1)] bool bSubstitute);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus deleteParameter(AcDbDimAssoc* dimAssoc, AcDbObjectId* idText);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus setAt(AcDbDimAssoc* dimAssoc, int nIndex, AcDbPointRef* newPointRef);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbOsnapPointRef* AcDbOsnapPointRefConstructor(AcDbOsnapPointRef* pointRef, AcDbPointRef.OsnapType snapTypeVal, AcDbFullSubentPath* path0, AcDbFullSubentPath* path1, AcGePoint3d* selectPoint, AcDbPointRef* pPointRef);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcString* AcStringConstructor(AcString* str, char* pString);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* malloc(uint _Size);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbDwgFiler* AcDbDwgFilerConstructor(AcDbDwgFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void AcDbDwgFilerDestructor(AcDbDwgFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void assertWriteEnabled(AcDbObject* obj, [MarshalAs(UnmanagedType.U1)] bool autoUndo, [MarshalAs(UnmanagedType.U1)] bool recordModified);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbDwgFiler* dwgOutFields(AcDbObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static extern bool dwgInFields(AcDbObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcGeScale3d* AcGeScale3dConstructor(AcGeScale3d* scale, double x, double y, double z);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void ThrowBadAlloc();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void ThrowStdError(sbyte* message);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void _CxxThrowException(void* _Arg, _s__ThrowInfo* _ThrowInfo);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void __CxxUnregisterExceptionObject(void* _Settle_info, int _Pass_thru);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern int __CxxQueryExceptionSize();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __CxxDetectRethrow(void* _Settle_info);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __CxxRegisterExceptionObject(void* _Exception_object, void* _Settle_info);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __CxxExceptionFilter(void* _Ptr, void* _Info, int _Is_mscpp_exception, void* _function_flags_mask);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus acdbOpenObject(AcDbEntity** pEntity, AcDbObjectId entityId, AcDb.OpenMode openMode, [MarshalAs(UnmanagedType.U1)] bool openErased);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void viewportDraw(AcGiDrawable* drawable, AcGiViewportDraw* viewportDraw);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static extern bool draw(AcDbObject* obj, AcGiWorldDraw* worldDraw);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static extern bool worldDraw(AcGiDrawable* drawable, AcGiWorldDraw* worldDraw);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern uint subSetAttributes(AcDbObject* obj, AcGiDrawableTraits* traits);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern uint setAttributes(AcGiDrawable* drawable, AcGiDrawableTraits* traits);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus dwgInFields(AcDbEntity* entity, AcDbDwgFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus dwgOutFields(AcDbEntity* entity, AcDbDwgFiler* filer);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void assertReadEnabled(AcDbObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void erased(AcDbObject* obj);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcDbEntity* clone(AcDbEntity* entity);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern AcRxClass* acrxFindAcRxClass(char* className);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void __std_exception_copy(__std_exception_data* from, __std_exception_data* to);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void __std_exception_destroy(__std_exception_data* data);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* _getFiberPtrId();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _cexit();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void Sleep(uint dwMilliseconds);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void abort();
 
@@ -366,11 +368,11 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     internal static extern void _Init_thread_lock();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* exception_pointers);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void terminate();
 
