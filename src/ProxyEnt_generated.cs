@@ -19,10 +19,10 @@ namespace Telrarex.Proxies {
 
 		public unsafe uint Version {
 			get {
-				return SPDSExtProxyEnt . version ( GetImpObj ( ) ) ;
+				return Module1 . subType ( GetImpObj ( ) ) ;
 			}
 			set {
-				Interop . Check ( ( int ) SPDSExtProxyEnt . setVersion ( GetImpObj ( ) , value ) ) ;
+				Interop . Check ( ( int ) Module1 . setSubType ( GetImpObj ( ) , value ) ) ;
 			}
 		}
 
