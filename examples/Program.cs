@@ -44,7 +44,7 @@ static unsafe class Program {
 		ProxyEnt proxy = ( ProxyEnt ) Activator . CreateInstance ( wrapper , BindingFlags . NonPublic | BindingFlags . Instance , null , new object [ ] { native , false } , null ) ;
 		foreach ( uint version in new uint [ ] { 2 , 7 } ) {
 			proxy . Version = version ;
-			Console . WriteLine ( wrapper . Name + " . Version = " + version + ", read back " + proxy . Version ) ;
+			Console . WriteLine ( "SPDSExtProxyEnt wrapped in " + wrapper . Name + ": Version set to " + version + ", read back " + proxy . Version ) ;
 		}
 		Marshal . FreeHGlobal ( native ) ;
 

@@ -88,7 +88,7 @@ FullSubentPath *AcDbFullSubentPathConstructor(FullSubentPath *path, const IdArra
 	int32_t *data = count ? new(count * 4u) : NULL;
 	if (data)
 		memcpy(data, PTR(ids->data), count * 4u);
-	path->ids = (IdArray){ PTR32(data), count, count, 8 };
+	path->ids = (IdArray){ PTR32(data), count, count, 0 };
 	path->subentId = subentId;
 	return path;
 }
