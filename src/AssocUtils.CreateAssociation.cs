@@ -4,7 +4,7 @@ namespace Telrarex.Entities {
 	public partial class AssocUtils {
 		public static unsafe void CreateAssociation ( ObjectId dimObjId , int index , PointRef pointRef ) {
 			ObjectId [ ] pathIds = pointRef . Path . GetObjectIds ( ) ;
-			ae objectIds = default ;
+			AcDbObjectIdArray objectIds = default ;
 			for ( int i = 0 ; i < pathIds . Length ; i++ ) {
 				Module1 . insertAt ( & objectIds , i ) ;
 				( ( AcDbObjectId * ) * ( int * ) & objectIds ) [ i ] . m_id = ( int ) pathIds [ i ] . OldIdPtr ;

@@ -12,7 +12,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus post(AcDbDimAssoc* dimAssoc);
 
-    internal unsafe static void ly(af* self)
+    internal unsafe static void ly(VectorStorage* self)
     {
         int first = *(int*)self;
         deallocate((void*)first, (uint)(*(int*)((nint)self + 8) - first), 1u);
@@ -21,12 +21,12 @@ internal partial class Module1
         *(int*)((nint)self + 8) = 0;
     }
 
-    internal unsafe static void ql(aw* self)
+    internal unsafe static void ql(TupleVectorStorage* self)
     {
-        ly((af*)self);
+        ly((VectorStorage*)self);
     }
 
-    internal unsafe static void mc(ae* self, int nLength)
+    internal unsafe static void mc(AcDbObjectIdArray* self, int nLength)
     {
         int physicalLength = *(int*)((nint)self + 4);
         if (nLength > physicalLength)
@@ -45,31 +45,31 @@ internal partial class Module1
 
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 [NativeCppClass]
-internal struct ae
+internal struct AcDbObjectIdArray
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 12)]
 [NativeCppClass]
-internal struct ad
+internal struct Vector
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 12)]
 [NativeCppClass]
-internal struct af
+internal struct VectorStorage
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 12)]
 [NativeCppClass]
-internal struct av
+internal struct TupleVector
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 12)]
 [NativeCppClass]
-internal struct aw
+internal struct TupleVectorStorage
 {
 }
 

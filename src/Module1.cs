@@ -13,28 +13,28 @@ using Autodesk.AutoCAD.Geometry;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static a.aj initializer;
+    internal static CrtImplementationDetails.Initializer initializer;
 
     [FixedAddressValueType]
-    internal static b.Progress Progress_UnmanagedAssemblyStartup;
+    internal static CrtImplementationDetails.Progress Progress_UnmanagedAssemblyStartup;
 
     [FixedAddressValueType]
     internal static int s_updateready;
 
     [FixedAddressValueType]
-    internal static b.Progress Progress_GlobalStartup;
+    internal static CrtImplementationDetails.Progress Progress_GlobalStartup;
 
     [FixedAddressValueType]
     internal static int s_globalstartupready;
 
     [FixedAddressValueType]
-    internal static b.Progress Progress_NativeDynamicInitializers;
+    internal static CrtImplementationDetails.Progress Progress_NativeDynamicInitializers;
 
     [FixedAddressValueType]
     internal static bool NativeDynamicInitializersComplete;
 
     [FixedAddressValueType]
-    internal static b.Progress Progress_ManagedDynamicInitializers;
+    internal static CrtImplementationDetails.Progress Progress_ManagedDynamicInitializers;
 
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
@@ -152,7 +152,7 @@ internal partial class Module1
 
     [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern AcDbFullSubentPath* AcDbFullSubentPathConstructor(AcDbFullSubentPath* path, ae* objectIds, AcDbSubentId subentId);
+    internal unsafe static extern AcDbFullSubentPath* AcDbFullSubentPathConstructor(AcDbFullSubentPath* path, AcDbObjectIdArray* objectIds, AcDbSubentId subentId);
 
     [DllImport("acdb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -382,7 +382,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void freeFilerHandle(f* self)
+    internal unsafe static void freeFilerHandle(FilerHandle* self)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         handle.Free();
@@ -391,7 +391,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void freeListHandle(g* self)
+    internal unsafe static void freeListHandle(ListHandle* self)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         handle.Free();
@@ -603,15 +603,15 @@ internal partial class Module1
         AcDbDxfFilerDestructor((AcDbDxfFiler*)self);
     }
 
-    internal unsafe static void releaseVector(ad* self)
+    internal unsafe static void releaseVector(Vector* self)
     {
         if (*(int*)self != 0)
         {
-            ly((af*)self);
+            ly((VectorStorage*)self);
         }
     }
 
-    internal unsafe static void insertAt(ae* self, int nIndex)
+    internal unsafe static void insertAt(AcDbObjectIdArray* self, int nIndex)
     {
         mc(self, *(int*)((nint)self + 8) + 1);
         int length = *(int*)((nint)self + 8);
@@ -639,7 +639,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void copy(ae* self, ae* otherArray)
+    internal unsafe static void copy(AcDbObjectIdArray* self, AcDbObjectIdArray* otherArray)
     {
         mc(self, *(int*)((nint)otherArray + 8));
         uint count = (uint)(*(int*)((nint)self + 8));
@@ -653,7 +653,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static ae* setPhysicalLength(ae* self, int nLength)
+    internal unsafe static AcDbObjectIdArray* setPhysicalLength(AcDbObjectIdArray* self, int nLength)
     {
         if (nLength != *(int*)((nint)self + 4) && nLength >= 0)
         {
@@ -718,7 +718,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static void releaseArray(ae* self)
+    internal unsafe static void releaseArray(AcDbObjectIdArray* self)
     {
         setPhysicalLength(self, 0);
     }
@@ -781,7 +781,7 @@ internal partial class Module1
         Telrarex.Common.DwgField dwgField = new Telrarex.Common.DwgField();
         dwgField.method = method;
         dwgField.value = value;
-        ah* holder = (ah*)((nint)self + 12);
+        DwgFieldListHandle* holder = (DwgFieldListHandle*)((nint)self + 12);
         if (*(int*)((nint)self + 16) < storage(holder).Count)
         {
             storageItems(holder)[*(int*)((nint)self + 16)] = dwgField;
@@ -796,7 +796,7 @@ internal partial class Module1
 
     internal unsafe static Telrarex.Common.DwgField read(Telrarex.Common.DwgListFiler* self, string method)
     {
-        ah* holder = (ah*)((nint)self + 12);
+        DwgFieldListHandle* holder = (DwgFieldListHandle*)((nint)self + 12);
         if (*(int*)((nint)self + 16) >= storage(holder).Count)
         {
             throw new Exception("No data to read");
@@ -811,14 +811,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static List<Telrarex.Common.DwgField> storage(ah* self)
+    internal unsafe static List<Telrarex.Common.DwgField> storage(DwgFieldListHandle* self)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         return (List<Telrarex.Common.DwgField>)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal unsafe static List<Telrarex.Common.DwgField> storageItems(ah* self)
+    internal unsafe static List<Telrarex.Common.DwgField> storageItems(DwgFieldListHandle* self)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         return (List<Telrarex.Common.DwgField>)handle.Target;
@@ -826,7 +826,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static ah* setStorage(ah* self, List<Telrarex.Common.DwgField> value)
+    internal unsafe static DwgFieldListHandle* setStorage(DwgFieldListHandle* self, List<Telrarex.Common.DwgField> value)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         handle.Target = value;
@@ -835,7 +835,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void freeStorage(ah* self)
+    internal unsafe static void freeStorage(DwgFieldListHandle* self)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
         handle.Free();
@@ -844,7 +844,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ah* allocStorage(ah* self)
+    internal unsafe static DwgFieldListHandle* allocStorage(DwgFieldListHandle* self)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)self = (int)handle.ToPointer();
@@ -856,7 +856,7 @@ internal partial class Module1
         _atexit_m((delegate*<void>)(&oz));
     }
 
-    internal unsafe static void swap(std.al* self, std.al* _Right)
+    internal unsafe static void swap(std.vector* self, std.vector* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
@@ -872,17 +872,17 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void destroyVector(std.al* self)
+    internal unsafe static void destroyVector(std.vector* self)
     {
         tidy(self);
     }
 
-    internal unsafe static std.an* getAllocator(std.am* self)
+    internal unsafe static std.allocator* getAllocator(std._Compressed_pair* self)
     {
-        return (std.an*)self;
+        return (std.allocator*)self;
     }
 
-    internal unsafe static void tidy(std.al* self)
+    internal unsafe static void tidy(std.vector* self)
     {
         uint first = (uint)(*(int*)self);
         if (first != 0u)
@@ -894,20 +894,20 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void deallocate(std.an* self, AcDbObjectId* _Ptr, uint _Count)
+    internal unsafe static void deallocate(std.allocator* self, AcDbObjectId* _Ptr, uint _Count)
     {
         deallocate((void*)_Ptr, _Count, 4u);
     }
 
-    internal unsafe static void clearProxy(std.am* self)
+    internal unsafe static void clearProxy(std._Compressed_pair* self)
     {
     }
 
-    internal unsafe static void destroyRange(std.al* self, AcDbObjectId* _First, AcDbObjectId* _Last)
+    internal unsafe static void destroyRange(std.vector* self, AcDbObjectId* _First, AcDbObjectId* _Last)
     {
     }
 
-    internal unsafe static void destroyRange(AcDbObjectId* _First, AcDbObjectId* _Last, std.an* _Al)
+    internal unsafe static void destroyRange(AcDbObjectId* _First, AcDbObjectId* _Last, std.allocator* _Al)
     {
     }
 
@@ -916,7 +916,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal unsafe static void destroy(std.an* self, AcDbObjectId* _Ptr)
+    internal unsafe static void destroy(std.allocator* self, AcDbObjectId* _Ptr)
     {
     }
 
@@ -1002,11 +1002,11 @@ internal partial class Module1
         return Acad.ErrorStatus.eOk;
     }
 
-    internal unsafe static void releaseTupleVector(av* self)
+    internal unsafe static void releaseTupleVector(TupleVector* self)
     {
         if (*(int*)self != 0)
         {
-            ql((aw*)self);
+            ql((TupleVectorStorage*)self);
         }
     }
 
@@ -1044,22 +1044,22 @@ internal partial class Module1
 
     internal static void FallOut(Exception innerException, Exception nestedException)
     {
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void FallOut(string errorMessage)
     {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void FallOut(string errorMessage, Exception innerException)
     {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void PinModule(EventHandler handler)
     {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [SecuritySafeCritical]
@@ -1123,36 +1123,36 @@ internal partial class Module1
 
     internal static void BeginManagedDynamicInitializers()
     {
-        Progress_ManagedDynamicInitializers = b.Progress.kInProgress;
+        Progress_ManagedDynamicInitializers = CrtImplementationDetails.Progress.kInProgress;
     }
 
     internal static void FinishManagedDynamicInitializers()
     {
-        Progress_NativeDynamicInitializers = b.Progress.kInProgress;
+        Progress_NativeDynamicInitializers = CrtImplementationDetails.Progress.kInProgress;
     }
 
     internal static void BeginModuleUninitializers()
     {
-        Progress_UnmanagedAssemblyStartup = b.Progress.kInProgress;
+        Progress_UnmanagedAssemblyStartup = CrtImplementationDetails.Progress.kInProgress;
     }
 
     internal static void FinishModuleUninitializers()
     {
-        Progress_GlobalStartup = b.Progress.kInProgress;
+        Progress_GlobalStartup = CrtImplementationDetails.Progress.kInProgress;
     }
 
     [SecuritySafeCritical]
-    internal unsafe static void InitializeDefaultDomain(b.LanguageSupport* self)
+    internal unsafe static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* self)
     {
-        _SetUninitMessage((be*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        _SetUninitMessage((ErrorMessageHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         rf();
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void InitializeUnloadEvents(b.LanguageSupport* self)
+    internal unsafe static void InitializeUnloadEvents(CrtImplementationDetails.LanguageSupport* self)
     {
-        _SetUninitMessage((be*)self, "The C++ module failed to load during registration for the unload events.\n");
+        _SetUninitMessage((ErrorMessageHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
         PinModule(new EventHandler(DomainUnload));
     }
 
@@ -1196,7 +1196,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
-    internal unsafe static void UninitializeManagedResourcesWithExceptionCatch(b.LanguageSupport* self, Exception innerException)
+    internal unsafe static void UninitializeManagedResourcesWithExceptionCatch(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try
         {
@@ -1218,28 +1218,28 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal unsafe static b.LanguageSupport* LanguageSupportConstructor(b.LanguageSupport* self)
+    internal unsafe static CrtImplementationDetails.LanguageSupport* LanguageSupportConstructor(CrtImplementationDetails.LanguageSupport* self)
     {
-        _Alloc_errMsg((be*)self);
+        _Alloc_errMsg((ErrorMessageHandle*)self);
         return self;
     }
 
     [SecurityCritical]
-    internal unsafe static void LanguageSupportDestructor(b.LanguageSupport* self)
+    internal unsafe static void LanguageSupportDestructor(CrtImplementationDetails.LanguageSupport* self)
     {
-        _Free_errMsg((be*)self);
+        _Free_errMsg((ErrorMessageHandle*)self);
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void Initialize(b.LanguageSupport* self)
+    internal unsafe static void Initialize(CrtImplementationDetails.LanguageSupport* self)
     {
         bool flag = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            _SetUninitMessage((be*)self, "The C++ module failed to load.\n");
+            _SetUninitMessage((ErrorMessageHandle*)self, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -1257,7 +1257,7 @@ internal partial class Module1
             {
                 UninitializeManagedResourcesWithExceptionCatch(self, ex);
             }
-            FallOut(_GetUninitMessage((be*)self), ex);
+            FallOut(_GetUninitMessage((ErrorMessageHandle*)self), ex);
         }
         catch
         {
@@ -1265,12 +1265,12 @@ internal partial class Module1
             {
                 UninitializeManagedResourcesWithExceptionCatch(self, null);
             }
-            FallOut(_GetUninitMessage((be*)self), null);
+            FallOut(_GetUninitMessage((ErrorMessageHandle*)self), null);
         }
     }
 
     [SecuritySafeCritical]
-    internal unsafe static string _GetUninitMessage(be* info)
+    internal unsafe static string _GetUninitMessage(ErrorMessageHandle* info)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)info));
         return (string)handle.Target;
@@ -1278,7 +1278,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static be* _SetUninitMessage(be* info, string message)
+    internal unsafe static ErrorMessageHandle* _SetUninitMessage(ErrorMessageHandle* info, string message)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)info));
         handle.Target = message;
@@ -1287,7 +1287,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void _Free_errMsg(be* info)
+    internal unsafe static void _Free_errMsg(ErrorMessageHandle* info)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)info));
         handle.Free();
@@ -1296,7 +1296,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static be* _Alloc_errMsg(be* info)
+    internal unsafe static ErrorMessageHandle* _Alloc_errMsg(ErrorMessageHandle* info)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)info = (int)handle.ToPointer();
@@ -1512,7 +1512,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle ThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]

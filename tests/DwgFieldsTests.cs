@@ -30,7 +30,7 @@ public class DwgFieldsTests {
 public unsafe class DwgListFilerTests : IDisposable {
 	readonly IntPtr m_memory = Marshal . AllocHGlobal ( sizeof ( DwgListFiler ) ) ;
 	DwgListFiler * Filer => ( DwgListFiler * ) m_memory ;
-	ah * Holder => ( ah * ) ( ( byte * ) m_memory + 12 ) ;
+	DwgFieldListHandle * Holder => ( DwgFieldListHandle * ) ( ( byte * ) m_memory + 12 ) ;
 
 	public DwgListFilerTests ( ) {
 		Marshal . Copy ( new byte [ sizeof ( DwgListFiler ) ] , 0 , m_memory , sizeof ( DwgListFiler ) ) ;

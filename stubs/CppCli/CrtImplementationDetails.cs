@@ -1,7 +1,7 @@
 // Stand-in for the parts of MSVC's C++/CLI runtime that the compiler links into a mixed module (msilexit,
 // mstartup, gcroot, std::vector): the types and members of Module1 that src/Module1.cs names and does not
-// hold. It is compiled into the plug-in's assembly because Module1 is partial and b.ThisModule must be in the
-// module. Nothing here starts the runtime's start-up or shutdown.
+// hold. It is compiled into the plug-in's assembly because Module1 is partial and
+// CrtImplementationDetails.ThisModule must be in the module. Nothing here starts the runtime's start-up or shutdown.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -59,7 +59,7 @@ internal partial class Module1
         _initatexit_m();
     }
 
-    internal unsafe static void rt(b.LanguageSupport* self)
+    internal unsafe static void rt(CrtImplementationDetails.LanguageSupport* self)
     {
         InitializeDefaultDomain(self);
         InitializeUnloadEvents(self);
@@ -154,25 +154,25 @@ internal struct _s__ThrowInfo
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 [NativeCppClass]
-internal struct ah
+internal struct DwgFieldListHandle
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 [NativeCppClass]
-internal struct be
+internal struct ErrorMessageHandle
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 [NativeCppClass]
-internal struct f
+internal struct FilerHandle
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 [NativeCppClass]
-internal struct g
+internal struct ListHandle
 {
 }
 
@@ -180,34 +180,31 @@ namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 12)]
     [NativeCppClass]
-    internal struct al
+    internal struct vector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 12)]
     [NativeCppClass]
-    internal struct am
+    internal struct _Compressed_pair
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct an
+    internal struct allocator
     {
     }
 }
 
-namespace a
+namespace CrtImplementationDetails
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aj
+    internal struct Initializer
     {
     }
-}
 
-namespace b
-{
     internal enum Progress
     {
         kUninitialized,
