@@ -12,7 +12,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern Acad.ErrorStatus post(AcDbDimAssoc* dimAssoc);
 
-    internal unsafe static void ly(VectorStorage* self)
+    internal unsafe static void freeVectorStorage(VectorStorage* self)
     {
         int first = *(int*)self;
         deallocate((void*)first, (uint)(*(int*)((nint)self + 8) - first), 1u);
@@ -21,12 +21,12 @@ internal partial class Module1
         *(int*)((nint)self + 8) = 0;
     }
 
-    internal unsafe static void ql(TupleVectorStorage* self)
+    internal unsafe static void freeTupleVectorStorage(TupleVectorStorage* self)
     {
-        ly((VectorStorage*)self);
+        freeVectorStorage((VectorStorage*)self);
     }
 
-    internal unsafe static void mc(AcDbObjectIdArray* self, int nLength)
+    internal unsafe static void setLogicalLength(AcDbObjectIdArray* self, int nLength)
     {
         int physicalLength = *(int*)((nint)self + 4);
         if (nLength > physicalLength)
@@ -36,7 +36,7 @@ internal partial class Module1
         *(int*)((nint)self + 8) = nLength;
     }
 
-    internal unsafe static int me(void* dst, uint dstSize, void* src, uint count)
+    internal unsafe static int memcpy_s(void* dst, uint dstSize, void* src, uint count)
     {
         Buffer.MemoryCopy(src, dst, dstSize, count);
         return 0;

@@ -607,13 +607,13 @@ internal partial class Module1
     {
         if (*(int*)self != 0)
         {
-            ly((VectorStorage*)self);
+            freeVectorStorage((VectorStorage*)self);
         }
     }
 
     internal unsafe static void insertAt(AcDbObjectIdArray* self, int nIndex)
     {
-        mc(self, *(int*)((nint)self + 8) + 1);
+        setLogicalLength(self, *(int*)((nint)self + 8) + 1);
         int length = *(int*)((nint)self + 8);
         if (nIndex < length - 1)
         {
@@ -641,11 +641,11 @@ internal partial class Module1
 
     internal unsafe static void copy(AcDbObjectIdArray* self, AcDbObjectIdArray* otherArray)
     {
-        mc(self, *(int*)((nint)otherArray + 8));
+        setLogicalLength(self, *(int*)((nint)otherArray + 8));
         uint count = (uint)(*(int*)((nint)self + 8));
         if (count > 0u)
         {
-            me((void*)*(int*)self, (uint)(*(int*)((nint)self + 4) << 2), (void*)*(int*)otherArray, count << 2);
+            memcpy_s((void*)*(int*)self, (uint)(*(int*)((nint)self + 4) << 2), (void*)*(int*)otherArray, count << 2);
         }
     }
 
@@ -708,7 +708,7 @@ internal partial class Module1
                     AcDbObjectId* data = (AcDbObjectId*)*(int*)self;
                     if (logicalLength > 0u)
                     {
-                        me((void*)data, physicalLength << 2, (void*)oldData, logicalLength << 2);
+                        memcpy_s((void*)data, physicalLength << 2, (void*)oldData, logicalLength << 2);
                     }
                 }
             }
@@ -853,7 +853,7 @@ internal partial class Module1
 
     internal unsafe static void registerExceptionDestructor()
     {
-        _atexit_m((delegate*<void>)(&oz));
+        _atexit_m((delegate*<void>)(&exceptionDestructor));
     }
 
     internal unsafe static void swap(std.vector* self, std.vector* _Right)
@@ -1006,7 +1006,7 @@ internal partial class Module1
     {
         if (*(int*)self != 0)
         {
-            ql((TupleVectorStorage*)self);
+            freeTupleVectorStorage((TupleVectorStorage*)self);
         }
     }
 
@@ -1097,13 +1097,13 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static bool __scrt_is_system_thread()
     {
-        return (rb() && !ik) || (rc() && !it && (int)__scrt_current_native_startup_state == 0);
+        return (isProcessAttach() && !ik) || (isProcessDetach() && !it && (int)__scrt_current_native_startup_state == 0);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool __scrt_is_GlobalStartupReason()
     {
-        return ii;
+        return globalStartupReason;
     }
 
     internal static void beginGlobalStartup()
@@ -1145,7 +1145,7 @@ internal partial class Module1
     internal unsafe static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* self)
     {
         _SetUninitMessage((ErrorMessageHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        rf();
+        initializeExitList();
     }
 
     [DebuggerStepThrough]
@@ -1167,11 +1167,11 @@ internal partial class Module1
     {
         _exit_callback();
         ik = false;
-        if (ip)
+        if (nativeStarted)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            ip = false;
+            nativeStarted = false;
         }
         it = false;
         return 0;
@@ -1184,11 +1184,11 @@ internal partial class Module1
     {
         if (s_globalstartupready != 0 && Interlocked.Exchange(ref s_updateready, 1) == 0)
         {
-            bool lastReference = Interlocked.Decrement(ref il) == 0;
+            bool lastReference = Interlocked.Decrement(ref initializedDomainCount) == 0;
             UninitializeManagedResources();
             if (lastReference)
             {
-                rw();
+                UninitializeDefaultDomain();
             }
         }
     }
@@ -1200,11 +1200,11 @@ internal partial class Module1
     {
         try
         {
-            bool lastReference = Interlocked.Decrement(ref il) == 0;
+            bool lastReference = Interlocked.Decrement(ref initializedDomainCount) == 0;
             UninitializeManagedResources();
             if (lastReference)
             {
-                rw();
+                UninitializeDefaultDomain();
             }
         }
         catch (Exception ex)
@@ -1246,10 +1246,10 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref il);
+                Interlocked.Increment(ref initializedDomainCount);
                 flag = true;
             }
-            rt(self);
+            _Initialize(self);
         }
         catch (Exception ex)
         {
@@ -1320,7 +1320,7 @@ internal partial class Module1
     internal unsafe static void _set_s_fls_data(object value)
     {
         s_fls_key = null;
-        sj(value);
+        setFlsObject(value);
     }
 
     [SecurityCritical]
@@ -1328,7 +1328,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool _get_s_fls_data_exists()
     {
-        return sk() != null;
+        return flsObject() != null;
     }
 
     [DebuggerStepThrough]
@@ -1350,7 +1350,7 @@ internal partial class Module1
         s_scEnclave--;
         if (s_scEnclave == 0)
         {
-            sl();
+            freeFlsObject();
         }
     }
 
@@ -1358,14 +1358,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static void _acquire_critical_resource()
     {
-        Monitor.Enter(sk());
+        Monitor.Enter(flsObject());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void _release_critical_resource()
     {
-        Monitor.Exit(sk());
+        Monitor.Exit(flsObject());
     }
 
     [DebuggerStepThrough]
@@ -1486,9 +1486,9 @@ internal partial class Module1
         if (_try_enter_critical_section() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            jd = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            jh = jd;
-            je = 32u;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32u;
             result = 1;
         }
         return result;

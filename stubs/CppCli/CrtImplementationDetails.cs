@@ -8,58 +8,58 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    internal static bool ii;
+    internal static bool globalStartupReason;
 
     internal static bool ik;
 
-    internal static int il;
+    internal static int initializedDomainCount;
 
-    internal static bool ip;
+    internal static bool nativeStarted;
 
     internal static bool it;
 
-    internal static unsafe delegate*<void>* jd;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
 
-    internal static unsafe delegate*<void>* jh;
+    internal static unsafe delegate*<void>* __onexitend_m;
 
-    internal static uint je;
+    internal static uint __exit_list_size_m;
 
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
     internal static uint __scrt_native_dllmain_reason;
 
-    internal static void oz()
+    internal static void exceptionDestructor()
     {
     }
 
     internal unsafe static int _atexit_m(delegate*<void> func)
     {
-        fixed (uint* size = &je)
-        fixed (delegate*<void>** end = &jh)
-        fixed (delegate*<void>** begin = &jd)
+        fixed (uint* size = &__exit_list_size_m)
+        fixed (delegate*<void>** end = &__onexitend_m)
+        fixed (delegate*<void>** begin = &__onexitbegin_m)
         {
             return _atexit_helper(func, size, end, begin);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool rb()
+    internal static bool isProcessAttach()
     {
         return __scrt_native_dllmain_reason == 1u;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool rc()
+    internal static bool isProcessDetach()
     {
         return __scrt_native_dllmain_reason == 0u;
     }
 
-    internal static void rf()
+    internal static void initializeExitList()
     {
         _initatexit_m();
     }
 
-    internal unsafe static void rt(CrtImplementationDetails.LanguageSupport* self)
+    internal unsafe static void _Initialize(CrtImplementationDetails.LanguageSupport* self)
     {
         InitializeDefaultDomain(self);
         InitializeUnloadEvents(self);
@@ -67,22 +67,22 @@ internal partial class Module1
         s_globalstartupready = 1;
     }
 
-    internal unsafe static void rw()
+    internal unsafe static void UninitializeDefaultDomain()
     {
         _unloadTypelibrary(null);
     }
 
-    internal unsafe static void sj(object value)
+    internal unsafe static void setFlsObject(object value)
     {
         s_fls_key = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal unsafe static object sk()
+    internal unsafe static object flsObject()
     {
         return s_fls_key == null ? null : GCHandle.FromIntPtr(new IntPtr(s_fls_key)).Target;
     }
 
-    internal unsafe static void sl()
+    internal unsafe static void freeFlsObject()
     {
         if (s_fls_key != null)
         {
@@ -100,9 +100,9 @@ internal partial class Module1
 
     internal unsafe static void _exit_callback()
     {
-        runExitList(jd, jh);
-        jd = null;
-        jh = null;
+        runExitList(__onexitbegin_m, __onexitend_m);
+        __onexitbegin_m = null;
+        __onexitend_m = null;
     }
 
     private unsafe static void runExitList(delegate*<void>* encodedBegin, delegate*<void>* encodedEnd)
