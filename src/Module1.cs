@@ -989,13 +989,13 @@ internal partial class Module1
         delete(_Ptr);
     }
 
-    internal unsafe static uint subType(SPDSExtProxyEnt* self)
+    internal unsafe static uint version(SPDSExtProxyEnt* self)
     {
         assertReadEnabled((AcDbObject*)self);
         return (uint)(*(int*)((nint)self + 20));
     }
 
-    internal unsafe static Acad.ErrorStatus setSubType(SPDSExtProxyEnt* self, uint version)
+    internal unsafe static Acad.ErrorStatus setVersion(SPDSExtProxyEnt* self, uint version)
     {
         assertWriteEnabled((AcDbObject*)self, true, true);
         *(int*)((nint)self + 20) = (int)version;

@@ -19,10 +19,10 @@ namespace Telrarex.Proxies {
 
 		public unsafe uint Version {
 			get {
-				return Module1 . subType ( GetImpObj ( ) ) ;
+				return Module1 . version ( GetImpObj ( ) ) ;
 			}
 			set {
-				Interop . Check ( ( int ) Module1 . setSubType ( GetImpObj ( ) , value ) ) ;
+				Interop . Check ( ( int ) Module1 . setVersion ( GetImpObj ( ) , value ) ) ;
 			}
 		}
 
