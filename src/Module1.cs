@@ -725,23 +725,17 @@ internal partial class Module1
 
     internal unsafe static AcGePoint3d* assign(AcGePoint3d* self, Point3d value)
     {
-        double x = value.X;
-        double y = value.Y;
-        double z = value.Z;
-        *(double*)self = x;
-        *(double*)((nint)self + 8) = y;
-        *(double*)((nint)self + 16) = z;
+        *(double*)self = value.X;
+        *(double*)((nint)self + 8) = value.Y;
+        *(double*)((nint)self + 16) = value.Z;
         return self;
     }
 
     internal unsafe static AcGeVector3d* assign(AcGeVector3d* self, Vector3d value)
     {
-        double x = value.X;
-        double y = value.Y;
-        double z = value.Z;
-        *(double*)self = x;
-        *(double*)((nint)self + 8) = y;
-        *(double*)((nint)self + 16) = z;
+        *(double*)self = value.X;
+        *(double*)((nint)self + 8) = value.Y;
+        *(double*)((nint)self + 16) = value.Z;
         return self;
     }
 
@@ -1097,7 +1091,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static bool __scrt_is_system_thread()
     {
-        return (isProcessAttach() && !ik) || (isProcessDetach() && !it && (int)__scrt_current_native_startup_state == 0);
+        return (isProcessAttach() && !ik) || (isProcessDetach() && !it && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1235,7 +1229,7 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void Initialize(CrtImplementationDetails.LanguageSupport* self)
     {
-        bool flag = false;
+        bool domainCounted = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -1247,13 +1241,13 @@ internal partial class Module1
             finally
             {
                 Interlocked.Increment(ref initializedDomainCount);
-                flag = true;
+                domainCounted = true;
             }
             _Initialize(self);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (domainCounted)
             {
                 UninitializeManagedResourcesWithExceptionCatch(self, ex);
             }
@@ -1261,7 +1255,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (domainCounted)
             {
                 UninitializeManagedResourcesWithExceptionCatch(self, null);
             }
@@ -1309,8 +1303,7 @@ internal partial class Module1
     {
         if (s_fls_key != null)
         {
-            IntPtr intPtr = new IntPtr(s_fls_key);
-            return GCHandle.FromIntPtr(intPtr);
+            return GCHandle.FromIntPtr(new IntPtr(s_fls_key));
         }
         return null;
     }
@@ -1415,13 +1408,12 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
     {
-        bool flag = true;
         delegate*<void> registered = null;
         if (func == null)
         {
             return -1;
         }
-        if (_try_acquire_critical_resource() == flag)
+        if (_try_acquire_critical_resource())
         {
             try
             {
@@ -1481,12 +1473,10 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (_try_enter_critical_section() == flag)
+        if (_try_enter_critical_section())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(128).ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size_m = 32u;
             result = 1;
@@ -1498,11 +1488,9 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
-        if (_try_enter_critical_section() == flag)
+        if (_try_enter_critical_section())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(128).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }

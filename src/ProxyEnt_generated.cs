@@ -13,8 +13,7 @@ namespace Telrarex.Proxies {
 		}
 
 		internal unsafe SPDSExtProxyEnt * GetImpObj ( ) {
-			IntPtr unmanagedObject = base . UnmanagedObject ;
-			return ( SPDSExtProxyEnt * ) unmanagedObject . ToPointer ( ) ;
+			return ( SPDSExtProxyEnt * ) UnmanagedObject . ToPointer ( ) ;
 		}
 
 		public unsafe uint Version {
