@@ -1,7 +1,7 @@
 // Stand-in for the parts of MSVC's C++/CLI runtime that the compiler links into a mixed module (msilexit,
-// mstartup, gcroot, std::vector): the types and members of Module1 that src/Module1.cs names and does not
-// hold. It is compiled into the plug-in's assembly because Module1 is partial and
-// CrtImplementationDetails.ThisModule must be in the module. Nothing here starts the runtime's start-up or shutdown.
+// mstartup, gcroot, std::vector): the types and members of Module1 that src/Module1.cs names and does not hold.
+// It is compiled into the plug-in's assembly because Module1 is partial and CrtImplementationDetails.ThisModule
+// must be in the module. Nothing here starts the runtime's start-up or shutdown.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
